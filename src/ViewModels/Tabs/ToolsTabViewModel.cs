@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Common.Core.Enums;
 using Common.Infrastructure.Common.Collections;
 using Common.Infrastructure.Common.Extensions;
+using Common.Infrastructure.Enums;
 using Common.Infrastructure.ImageProcessing;
 using Common.Infrastructure.ImageProcessing.Layers;
 using Luminar.DAM.Infrastructure.ViewModels.Instruments;
@@ -9,6 +10,7 @@ using Luminar.Filters.Interfaces;
 using Luminar.RightPanel.ViewModels.TabsContent;
 using System.Diagnostics;
 using System.Linq;
+using System.Threading.Tasks;
 using Common.Infrastructure.Events.EventArgs;
 
 namespace Luminar.RightPanel.ViewModels.Tabs
@@ -36,6 +38,19 @@ namespace Luminar.RightPanel.ViewModels.Tabs
 			foreach (FiltersGroupViewModel filtersGroupViewModel in FilterGroups)
 			{
 				filtersGroupViewModel.SetCurrentLayer(layerInfo);
+			}
+
+			OnHighlightChanged();
+		}
+
+		/// <summary>
+		/// Hands the mode on to every group, which expands its tool for it.
+		/// </summary>
+		public override async Task OnNavigateToModuleAsync(NavigationToViewEnum currentMode)
+		{
+			foreach (FiltersGroupViewModel filtersGroupViewModel in FilterGroups)
+			{
+				await filtersGroupViewModel.OnNavigateToModuleAsync(currentMode).FreeContext();
 			}
 		}
 

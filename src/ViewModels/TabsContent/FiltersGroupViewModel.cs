@@ -30,9 +30,7 @@ namespace Luminar.RightPanel.ViewModels.TabsContent
 
         public Task OnNavigateToModuleAsync(NavigationToViewEnum currentMode)
         {
-            // Returns null rather than a completed task, so a caller that awaits this result gets
-            // a NullReferenceException.
-            return null;
+            return GetToolByMode(currentMode)?.ExpandAsync() ?? Task.CompletedTask;
         }
 
         public void UpdateFiltersEnabled()
