@@ -32,6 +32,19 @@ namespace RightPanel.Tests
         }
 
         [Fact]
+        public void RemovingAnEditRebuildsTheListOnce()
+        {
+            OpenEdits();
+            int reports = 0;
+            Host.EditsTab.EditsChanged += _ => reports++;
+
+            Background.RemoveEdit(Background.GetEdits().ElementAt(1));
+
+            Assert.Equal("Portrait Color", Steps);
+            Assert.Equal(1, reports);
+        }
+
+        [Fact]
         public void LeavingMakesTheNewestEditCurrentAgain()
         {
             OpenEdits();

@@ -441,6 +441,9 @@ namespace Luminar.RightPanel.ViewModels.Tabs
 
 		private void SubscribeToLayerEvents(ILayerModel layer)
 		{
+			// Removing first keeps the handlers attached only once when the same layer is
+			// initialised again.
+			UnsubscribeFromLayerEvents(layer);
 			layer.EditsChanged += OnEditsChanged;
 			layer.EditRemoved += OnEditRemoved;
 		}
