@@ -32,7 +32,7 @@ namespace RightPanel.Tests
         }
 
         [Fact]
-        public void RemovingAnEditRebuildsTheListOnce()
+        public void RemovingAnEditRebuildsTheShownListOnceAndTheHiddenListNotAtAll()
         {
             OpenEdits();
             int reports = 0;
@@ -42,6 +42,14 @@ namespace RightPanel.Tests
 
             Assert.Equal("Portrait Color", Steps);
             Assert.Equal(1, reports);
+
+            OpenTools();
+            Background.RemoveEdit(Background.GetEdits().ElementAt(1));
+            Assert.Empty(Host.EditsTab.Filters);
+            Assert.Equal(1, EditsButton.EditsCount);
+
+            OpenEdits();
+            Assert.Equal("Portrait", Steps);
         }
 
         [Fact]

@@ -252,6 +252,13 @@ namespace Luminar.RightPanel.ViewModels.Tabs
 
 		private void OnEditRemoved()
 		{
+			if (!_isEditsTabMode)
+			{
+				// The list is built when the tab is shown; only the new count is reported.
+				_imageComposerStorage.CurrentImageComposer?.CurrentLayer?.RaiseEditsChanged();
+				return;
+			}
+
 			// Handlers come off the old views and their data is disposed before the list is
 			// rebuilt, so stale views never call back into this tab.
 			foreach (IEditFilterView editFilterViewModel in Filters)
