@@ -141,11 +141,11 @@ namespace Luminar.RightPanel.ViewModels
             }
         }
         
-        protected ITabButton<IEditTabViewModel> GetButton(Common.Core.Enums.ButtonType filterGroupType)
+        protected ITabButton<IEditTabViewModel> GetButton(Common.Core.Enums.ButtonType buttonType)
         {
             // Single throws if no tab, or more than one tab, has this type, so ToolsButton and
             // EditsButton require exactly one of each.
-            return TabButtons.Single(x => x.GetTab().Type == filterGroupType);
+            return TabButtons.Single(x => x.GetTab().Type == buttonType);
         }
 
         protected void SetViewInRightPanel(NavigationToViewRightPanelEnum mode)

@@ -23,7 +23,7 @@ namespace Luminar.RightPanel.ViewModels.Tabs
 		/// </summary>
 		public override bool IsHighlighted => GetItemsData().Any(x => x.IsHighlighted);
 
-		public virtual SortedObservableCollection<FiltersGroupViewModel> FilterGroups { get; } = new RangeObservableCollection<FiltersGroupViewModel>(null as IComparer<FiltersGroupViewModel>);
+		public virtual SortedObservableCollection<FiltersGroupViewModel> FilterGroups { get; } = new RangeObservableCollection<FiltersGroupViewModel>(null);
 
 		public ToolsTabViewModel(IImageComposerStorage composerStorage, string name)
 			: base(composerStorage, name, ButtonType.Tools)
