@@ -56,9 +56,7 @@ namespace Luminar.RightPanel.Filters
             // before SubFilters is filled.
             var dto = new FilterDTO(layerInfo.FilterType, layerInfo.Name, layerInfo.NameOriginal, layerInfo.Order, effectGroupData, 0, 0, false, layerId);
 
-            var infoEffectDTO = layerInfo.GetAllEffects();
-
-            dto.Effects = CreateFilterEffectsList(infoEffectDTO);
+            dto.Effects = CreateFilterEffectsList(layerInfo.GetAllEffects());
 
             // SubFilters stays null when the layer has no children.
             dto.SubFilters = layerInfo.Child?.Select(x => CreateFilterDTO(x, dto.ID)).ToExtendedReadOnly();
@@ -70,21 +68,17 @@ namespace Luminar.RightPanel.Filters
         /// Effects are reordered so that effects with the same EffectName sit together, groups in
         /// order of first appearance; e.g. A,B,A becomes A,A,B.
         /// </summary>
-        private static List<IEffectDTO> CreateFilterEffectsList(List<IEffectDTO> infoEffectDTO)
+        private static List<IEffectDTO> CreateFilterEffectsList(List<IEffectDTO> effects)
         {
             var result = new List<IEffectDTO>();
-            foreach (var grouping in infoEffectDTO.GroupBy(p => p.EffectName, x => x))
+            foreach (var grouping in effects.GroupBy(p => p.EffectName))
             {
-                var list = new List<IEffectDTO>();
                 foreach (var x in grouping)
                 {
                     // Clones each effect so the DTO does not share effect objects with the layer
                     // info; every effect must implement ICloneable or the cast throws.
-                    var value = (IEffectDTO)((ICloneable)x).Clone();
-                    list.Add(value);
+                    result.Add((IEffectDTO)((ICloneable)x).Clone());
                 }
-
-                result.AddRange(list);
             }
 
             return result;
