@@ -63,8 +63,7 @@ namespace Luminar.RightPanel.ViewModels.Tabs
 		{
 			// Only the first expanded tool is collapsed, before the base switches layers, so it
 			// does not stay open against the new layer.
-			IInstrument currentFilter = GetItemsData().FirstOrDefault(i => !i.IsCollapsed);
-			currentFilter?.CollapseAsync(true).DontAwait();
+			GetItemsData().FirstOrDefault(i => !i.IsCollapsed)?.CollapseAsync(true).DontAwait();
 
 			base.OnCurrentLayerChanged(e);
 		}

@@ -1,7 +1,6 @@
 using Common.Core.DataModels;
 using Common.Core.Interfaces.Filters;
 using Common.Infrastructure.Enums;
-using Luminar.Core.Documents;
 using Luminar.Core.Storages;
 using Luminar.Filters.DataModels.PanelItems;
 using Luminar.Filters.Interfaces;
@@ -49,15 +48,12 @@ namespace Luminar.RightPanel.ViewModels.TabsContent
         /// </summary>
         protected override System.Collections.Generic.List<IFilterView> CreateViews()
         {
-            ILuminarImageDocument document = LuminarStorage.CurrentImageDocument;
-
-            return _groupInfo.GenerateViews(FiltersGroupModel, document).ToList();
+            return _groupInfo.GenerateViews(FiltersGroupModel, LuminarStorage.CurrentImageDocument).ToList();
         }
 
         protected override string GetIconColor(int index)
         {
-            var color = CreateIconColor(index);
-            return _filterIconsColorProvider.GetIconColor(color);
+            return _filterIconsColorProvider.GetIconColor(CreateIconColor(index));
         }
 
         /// <summary>
@@ -66,10 +62,7 @@ namespace Luminar.RightPanel.ViewModels.TabsContent
         /// </summary>
         private IconColor CreateIconColor(int index)
         {
-            var start = _groupInfo.StartGradientColor;
-            var end = _groupInfo.EndGradientColor;
-
-            return new IconColor(start, end, Filters.Count, index);
+            return new IconColor(_groupInfo.StartGradientColor, _groupInfo.EndGradientColor, Filters.Count, index);
         }
     }
 }
