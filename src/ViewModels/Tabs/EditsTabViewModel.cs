@@ -244,8 +244,7 @@ namespace Luminar.RightPanel.ViewModels.Tabs
 
 		private void OnEditsChanged(IEnumerable<IEditModel> editModels)
 		{
-			int editsCount = editModels.Count();
-			EditsChanged?.Invoke(editsCount);
+			EditsChanged?.Invoke(editModels.Count());
 			RaisePropertyChanged(nameof(HasAnyEdits));
 			RaisePropertyChanged(nameof(HasAnyActiveEdits));
 		}
@@ -492,7 +491,7 @@ namespace Luminar.RightPanel.ViewModels.Tabs
 						DeactivateFiltersBeforeCurrent(filterViewModel);
 						ActivateFiltersAfterCurrent(filterViewModel);
 
-						if (_shouldExpandCurrentFilter && filterViewModel != null)
+						if (_shouldExpandCurrentFilter)
 						{
 							filterViewModel.Data.ExpandAsync().DontAwait();
 						}
