@@ -292,7 +292,7 @@ namespace Luminar.RightPanel.ViewModels.Tabs
 			if (isMouseOver)
 			{
 				IEditFilterView filterViewModel = (IEditFilterView)sender;
-				// Hovering a step highlights it and every newer step up to, but not including, the
+				// Hovering a step highlights it and every older step up to, but not including, the
 				// first active one; with no active step the range runs to the end of the list.
 				int indexIn = Filters.IndexOf(filterViewModel);
 				int indexOut = Filters.IndexOf(Filters.FirstOrDefault(x => x.IsActive));
