@@ -1,4 +1,4 @@
-// Builds the right panel on the host stand-in and runs each of its jobs, printing what came back.
+// Builds the right panel on the host stand-in and runs each of its actions, printing what came back.
 using System;
 using System.Collections.Generic;
 using System.Linq;

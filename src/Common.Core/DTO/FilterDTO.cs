@@ -49,7 +49,7 @@ namespace Common.Core.DTO
 
         public List<(string Name, List<IEffectDTO> Effects)> EffectsGroups { get; }
 
-        // What the next three arguments mean is not known here; they are kept as given.
+        // Nothing in the panel reads the next three values; the factory passes 0, 0 and false.
         public int FirstValue { get; }
 
         public int SecondValue { get; }
